@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class enable_false : MonoBehaviour {
+
+	
+	void Start () {
+		// Start runs once, so re-activating this object later leaves it visible.
+		gameObject.SetActive (false);
+	}
+	
+	
+	void Update () {
+	
+	}
+}
