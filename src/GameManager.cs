@@ -186,6 +186,9 @@ public class GameManager : MonoBehaviour {
 
 			game_end_called =true  ;
 
+			// The soldiers stop at the game's end.
+			game_data.is_game_end = true  ;
+
 			Invoke("send_msg_for_game_end",0.4f)  ;
 
 			if(is_game_status  )

@@ -74,7 +74,7 @@ public class SmoothPlayerMovement_FN : MonoBehaviour {
                     {
                         StartCoroutine(wait_and_assign());
 
-                        // Movement stays halted until assign_pos or give_next_pos is called.
+                        // Movement halts until wait_and_assign gives the next point.
                         stop_for_seconds = true;
                     }
 
@@ -88,6 +88,7 @@ public class SmoothPlayerMovement_FN : MonoBehaviour {
     IEnumerator wait_and_assign()
     {
         yield return null;
+        assign_pos();
     }
         
 

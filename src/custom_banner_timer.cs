@@ -26,9 +26,8 @@ public class custom_banner_timer : MonoBehaviour
         // Realtime wait keeps rotating while timeScale is 0.
         yield return new WaitForSecondsRealtime(3f);
 
-        // Resetting at Length-1 means the rotation never shows the last entry. With 3 entries it
-        // shows 0,1,0,1.
-        if (counter == objs.Length- 1)
+        // Past the last entry the rotation starts again. With 3 entries it shows 0,1,2,0.
+        if (counter == objs.Length)
         {
             counter = 0;
         }

@@ -304,14 +304,26 @@ public class enemy_attacking_1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets player_is_near to false, which puts the soldier into idle instead of firing.
+	/// Sets player_is_near to true, which makes the soldier fire; make_shoot_false puts it into idle.
 	/// </summary>
 	public void make_shoot_true()
 	{
-		player_is_near = false;
+		player_is_near = true;
 	}
 	public void make_shoot_false()
 	{
-		player_is_near = true;
+		player_is_near = false;
+	}
+
+	/// <summary>
+	/// Finds the player again, which may have changed between third and first person.
+	/// </summary>
+	public void player_find()
+	{
+		GameObject player = GameObject.FindGameObjectWithTag ("first_person");
+		no_player = player == null;
+		if (player != null) {
+			player_transform = player.transform;
+		}
 	}
 }

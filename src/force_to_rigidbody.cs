@@ -10,8 +10,8 @@ public class force_to_rigidbody : MonoBehaviour {
 		// Overrides the inspector value, so the field setting has no effect.
 		force = -7f;
 		GetComponent<Rigidbody>().AddRelativeForce (force * Vector3.left);
-		// Invoke does not run a coroutine method, so isKinematic is never set by this call.
-		Invoke ("make_kinematics", 2.5f);
+		// The coroutine makes the body kinematic after 1.5 seconds, which ends the push.
+		StartCoroutine (make_kinematics ());
 	}
 	IEnumerator make_kinematics() {
 		yield return new WaitForSeconds(1.5f);
