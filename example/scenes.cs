@@ -215,7 +215,7 @@ public static class scenes
             var t = p.AddComponent<target_properties>();
             t.is_blocker = p.name.StartsWith("blocker");
             t.is_pillar = !t.is_blocker;
-            if (t.is_pillar) t.pillar_next_pos = new[] { obj(p.name + "_next", p, p.transform.position.x / 2, 0, 20).transform };
+            t.pillar_next_pos = new[] { obj(p.name + "_next", p, p.transform.position.x / 2, 0, 18).transform };
         }
         firing.dest_pos = cover.Select(p => p.transform).ToArray();
 
@@ -263,7 +263,7 @@ public static class scenes
     static GameObject wander_soldier(GameObject parent)
     {
         GameObject s = obj("wander_soldier", parent, 0, 0, 30, "enemy_soldier");
-        s.AddComponent<NavMeshAgent>();
+        s.AddComponent<NavMeshAgent>().speed = 12f;
         obj("model", s).AddComponent<Animator>();
         s.AddComponent<enemy_movement1>();
         s.AddComponent<enemy_damage>();
