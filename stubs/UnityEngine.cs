@@ -194,7 +194,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and the engine's statics; a seed makes Random repeatable.</summary>
         public static void Reset(int seed = 1)
         {
-            scene.Clear(); invokes.Clear(); coroutines.Clear(); doomed.Clear();
+            scene.Clear(); invokes.Clear(); coroutines.Clear(); doomed.Clear(); trace.Clear();
             frameCount = 0; realtime = 0; quit = playing = false;
             Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
             Random.InitState(seed);
