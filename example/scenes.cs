@@ -97,7 +97,7 @@ public static class scenes
         menu.settings_sound_btn = new[] { s.buttons["sound_clicked"] };
 
         GameObject banner = obj("banner", s.ui);
-        banner.AddComponent<custom_banner_timer>().objs = new[] { obj("banner_0", banner), obj("banner_1", banner), obj("banner_2", banner) };
+        banner.AddComponent<custom_banner_timer>().objs = new[] { "banner_0", "banner_1", "banner_2" }.Select(b => obj(b, banner, active: false)).ToArray();
         return s;
     }
 
