@@ -62,7 +62,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public void PlayOneShot(AudioClip clip) => Debug.Log("audio: " + clip.name);
     }
 

@@ -68,7 +68,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
@@ -114,7 +113,6 @@ namespace UnityEngine
         internal bool awoken, live, started;
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -122,7 +120,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
         public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
-        public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
         internal virtual void EngineStep() { }
     }
 
@@ -142,18 +139,15 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal int ready_frame;
         internal float ready_time, ready_realtime;
-        internal Coroutine wait_for;
         internal bool done;
     }
 
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; } }
+    public class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+    public class WaitForSecondsRealtime { internal float seconds; public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; } }
 
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -170,7 +164,6 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName)
             => Engine.coroutines.ForEach(c => { if (c.owner == this && c.routine.GetType().Name.StartsWith("<" + methodName + ">")) c.done = true; });
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() => Engine.coroutines.ForEach(c => { if (c.owner == this) c.done = true; });
 
         public static void print(object message) => Debug.Log(message);
@@ -235,8 +228,7 @@ namespace UnityEngine
                     if (i.target) Call(i.target, i.method);
                 }
             foreach (Coroutine c in coroutines.ToList())
-                if (!c.done && frameCount >= c.ready_frame && Time.time >= c.ready_time && realtime >= c.ready_realtime
-                    && (c.wait_for == null || c.wait_for.done))
+                if (!c.done && frameCount >= c.ready_frame && Time.time >= c.ready_time && realtime >= c.ready_realtime)
                     Step(c);
             coroutines.RemoveAll(c => c.done);
             foreach (var d in doomed.Where(d => d.time <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.obj); }
@@ -246,7 +238,6 @@ namespace UnityEngine
         {
             if (!c.owner || !c.owner.gameObject.activeInHierarchy || !c.routine.MoveNext()) { c.done = true; return; }
             c.ready_frame = frameCount + 1;
-            c.wait_for = c.routine.Current as Coroutine;
             if (c.routine.Current is WaitForSeconds w) c.ready_time = Time.time + w.seconds;
             if (c.routine.Current is WaitForSecondsRealtime r) c.ready_realtime = realtime + r.seconds;
         }
@@ -395,7 +386,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Application.Report(message, LogType.Log);
-        public static void LogWarning(object message) => Application.Report(message, LogType.Warning);
         public static void LogError(object message) => Application.Report(message, LogType.Error);
     }
 
