@@ -220,8 +220,8 @@ namespace UnityEngine
                 if (c.live && !c.started) { c.started = true; Call(c, "Start"); }
             foreach (Component c in live)
                 if (c.live && c.started) { c.EngineStep(); Call(c, "Update"); }
-            for (var due = invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToList(); due.Count > 0;
-                 due = invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToList())
+            List<(MonoBehaviour target, string method, float time)> due;
+            while ((due = invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToList()).Count > 0)
                 foreach (var i in due)
                 {
                     invokes.Remove(i);
@@ -295,23 +295,22 @@ namespace UnityEngine
         static void DestroyNow(Object obj)
         {
             if (!obj) return;
+            void end(Component k)
+            {
+                if (k.live) Call(k, "OnDisable");
+                if (k.awoken) Call(k, "OnDestroy");
+                k.destroyed = true;
+            }
             if (obj is Component c)
             {
-                if (c.live) Call(c, "OnDisable");
-                if (c.awoken) Call(c, "OnDestroy");
+                end(c);
                 c.gameObject.components.Remove(c);
-                c.destroyed = true;
                 return;
             }
             GameObject g = (GameObject)obj;
             foreach (Transform t in g.transform.Hierarchy().Reverse().ToList())
             {
-                foreach (Component k in t.gameObject.components.ToList())
-                {
-                    if (k.live) Call(k, "OnDisable");
-                    if (k.awoken) Call(k, "OnDestroy");
-                    k.destroyed = true;
-                }
+                t.gameObject.components.ForEach(end);
                 t.gameObject.destroyed = true;
                 scene.Remove(t.gameObject);
             }
