@@ -21,8 +21,9 @@ public static class Program
         Application.companyName = "Example";
         Engine.trace.UnionWith(new[] { "my_spawn_id", "set_humvee_path", "switch_to_ist_person", "game_is_ended" });
         scene s = menu ? scenes.menu() : scenes.level(int.Parse(args[1]));
-        float seconds = !menu && args.Length > 2 && float.TryParse(args[2], out float f) ? f : menu ? 1 : 20;
-        var presses = args.Skip(menu ? 1 : args.Length > 2 && float.TryParse(args[2], out _) ? 3 : 2).ToList();
+        bool timed = !menu && args.Length > 2 && float.TryParse(args[2], out _);
+        float seconds = timed ? float.Parse(args[2]) : menu ? 1 : 20;
+        var presses = args.Skip(menu ? 1 : timed ? 3 : 2).ToList();
         foreach (string press in presses)
         {
             Engine.Frame(1f / 30);
