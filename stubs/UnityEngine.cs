@@ -318,8 +318,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Copies a hierarchy with each component's fields, points references inside it at the
-        /// copy's own parts, puts it in the scene and wakes it.
+        /// Copies a hierarchy with each component's fields (each copy owns its arrays, lists, tables
+        /// and clip states), points references inside it at the copy's own parts, puts it in the
+        /// scene and wakes it.
         /// </summary>
         internal static GameObject Clone(GameObject original, Vector3? position, Quaternion? rotation)
         {
@@ -371,6 +372,19 @@ namespace UnityEngine
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
+            if (value is IDictionary d)
+            {
+                var copy = (IDictionary)Activator.CreateInstance(value.GetType());
+                foreach (DictionaryEntry e in d) copy[e.Key] = Remap(e.Value, map);
+                return copy;
+            }
+            if (value is IList l)
+            {
+                var copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (object item in l) copy.Add(Remap(item, map));
+                return copy;
+            }
+            if (value is AnimationState s) return new AnimationState { name = s.name, length = s.length, speed = s.speed };
             return value;
         }
     }

@@ -26,21 +26,32 @@ public class soldier_tests : scene_test
     }
 
     [Fact]
-    public void patrol_walks_the_spawn_route_and_hands_over_to_attack_after_a_hit()
+    public void patrol_soldiers_walk_their_routes_react_to_their_own_hits_and_each_fires_at_the_player()
     {
-        GameObject soldier = first_wave()[0];
+        GameObject[] wave = first_wave();
+        (GameObject walker, GameObject idle) = (wave[0], wave[1]);
         Transform[] route = find<array_class_of_trans>().class_of_trans_array[0].trasn;
-        Assert.Equal(route[0].position, soldier.transform.position);
-        play(soldier, "idle_state");
+        Assert.Equal(route[0].position, walker.transform.position);
+        play(walker, "idle_state");
         Engine.Run(1);
-        Assert.Equal(route[1].position, soldier.transform.position);
-        play(soldier, "idle_state");
-        soldier.SendMessage("hit_play_2");
-        play(soldier, "hit_state");
-        Assert.True(anim(soldier).GetBool("being_react"));
-        play(soldier, "first_reaction_state");
-        Assert.False(soldier.GetComponent<enemy_movement2>().enabled);
-        Assert.True(soldier.GetComponent<enemy_attacking_1>().enabled);
+        Assert.Equal(route[1].position, walker.transform.position);
+        play(walker, "idle_state");
+        walker.SendMessage("hit_play_2");
+        idle.SendMessage("hit_play_2");
+        play(walker, "hit_state");
+        Assert.True(anim(walker).GetBool("being_react"));
+        play(walker, "first_reaction_state");
+        play(idle, "hit_state_2");
+        Assert.All(wave, g => Assert.False(g.GetComponent<enemy_movement2>().enabled));
+        Assert.All(wave, g => Assert.True(g.GetComponent<enemy_attacking_1>().enabled));
+        Engine.Run(4);
+        foreach (GameObject soldier in wave)
+        {
+            int fired = enemy_alarm_manager.bullets_count_enemy;
+            play(soldier, "shooting_state");
+            play(soldier, "shooting_state");
+            Assert.True(enemy_alarm_manager.bullets_count_enemy > fired);
+        }
     }
 
     [Fact]
@@ -93,7 +104,7 @@ public class soldier_tests : scene_test
         frames(1);
         foreach (target_properties t in find<dest_positions>().dest_pos.Select(p => p.GetComponent<target_properties>()))
             (t.is_blocker, t.is_pillar) = (!pillars, pillars);
-        find<Wave_manager>().show_enemy();
+        Engine.Run(0.5f);
         return find<enemy_movement1>().gameObject;
     }
 
