@@ -51,10 +51,11 @@ public static class scenes
 
     static AudioClip[] clips(params string[] names) => names.Select(art<AudioClip>).ToArray();
 
-    /// <summary>The main menu: panels, settings buttons, saved values, ads, share and the banner.</summary>
+    /// <summary>The main menu: GameManager1, panels, settings buttons, saved values, ads, share and the banner.</summary>
     public static scene menu()
     {
         var s = new scene();
+        obj("GameManager1").AddComponent<GameManager1>();
         GameObject cam = obj("Main Camera", tag: "MainCamera");
         cam.AddComponent<Camera>();
         cam.AddComponent<AudioSource>();
@@ -180,7 +181,7 @@ public static class scenes
         building.destroy_prefab = new[] { wreck, explosion };
         Engine.Asset(s.tower);
 
-        // The level: spawn points on env, Wave_manager on its root, the towers' places.
+        // The level: spawn points on env, Wave_manager on its root with an entry for each wave, the towers' places.
         GameObject root = obj("level");
         GameObject env = obj("env", root, tag: "env");
         var start = env.AddComponent<array_start_pos>();
@@ -189,7 +190,7 @@ public static class scenes
         var waves = root.AddComponent<Wave_manager>();
         GameObject wave_0 = obj("wave_0", root, active: false);
         wander_soldier(wave_0);
-        waves.wave = new[] { wave_0 };
+        waves.wave = new[] { wave_0, obj("wave_1", root, active: false), obj("wave_2", root, active: false) };
         waves.tower = new[] { s.tower };
         waves.tower_pos = new[] { obj("tower_pos_0", root, -30, 0, 70), obj("tower_pos_1", root, 0, 0, 80), obj("tower_pos_2", root, 30, 0, 70) }.Select(p => p.transform).ToArray();
         s.barrel = obj("barrel", root, 0, 0, 42);

@@ -62,7 +62,7 @@ public class Wave_manager : MonoBehaviour {
         // A null entry never advances wave_count, so later calls stop at it.
         if (wave[wave_count] != null && have_wave)
         {
-            wave_count = wave_count + 1;
+            show_enemy();
 
             have_wave = false;
 

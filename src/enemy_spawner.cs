@@ -118,10 +118,12 @@ start_rand = 0;
 				}
 			}
 		} else {
-			// One soldier per frame, walking the start points in order and wrapping to 0.
-			if(number_to_generate > 0) {
+			if(wave_active) {
 				start_positions_script.gameObject.transform.root.SendMessage("enable_next_wave");// this will play next wave
 				wave_active = false;
+			}
+			// One soldier per frame, walking the start points in order and wrapping to 0.
+			if(number_to_generate > 0) {
 				GameObject enemy_object = (GameObject) Instantiate(enemy_soldier_prefab,start_positions_script.array_enemy_pos[start_rand].position,Quaternion.identity);
 				enemy_object.SendMessage("start_shooting",SendMessageOptions.DontRequireReceiver);
 				// The spawn id is the start point index, which enemy_movement2 uses to pick its
@@ -214,14 +216,15 @@ start_rand = 0;
 	}
 
 	public void make_enemies(GameObject humvee) {
-		max_of_wave = max_number_of_waves[level_no];
-		max_of_wave = Random.Range(1, max_number_of_waves[level_no]);
-		// The assignments above are overwritten; exactly two soldiers come from each humvee.
-		max_of_wave = 2;
+		int humvee_soldiers = max_number_of_waves[level_no];
+		humvee_soldiers = Random.Range(1, max_number_of_waves[level_no]);
+		// The assignments above are overwritten; exactly two soldiers come from each humvee,
+		// counted apart from max_of_wave, the most soldiers a wave may have.
+		humvee_soldiers = 2;
 		int change =0;
 		Transform[] wait_points =humvee.GetComponent<class_of_trans>().trasn;
 		int length = wait_points.Length;
-		while (max_of_wave > 0) {
+		while (humvee_soldiers > 0) {
 		
 			GameObject enemy_object = (GameObject)Instantiate (enemy_soldier_prefab, wait_points [change].position, Quaternion.identity);
 		
@@ -232,7 +235,7 @@ start_rand = 0;
 			humvee.GetComponent<class_of_trans>().enemy_move[change].parent = null;
 			change++;
 			start_rand++;
-			max_of_wave--;
+			humvee_soldiers--;
 			if(change >= length) {
 				change = 0;
 			}

@@ -60,7 +60,12 @@ public class level_tests : scene_test
         Assert.Equal(new[] { "my_spawn_id(0) -> soldier(Clone)", "my_spawn_id(1) -> soldier(Clone)" }, log.Select(l => l.text).Where(t => t.EndsWith("soldier(Clone)")));
         Assert.Contains(all("Enemy"), g => g.name == "humvee(Clone)");
         Assert.Contains(all("Enemy"), g => g.transform.root.name == "heli(Clone)");
+        GameObject humvee = all("Enemy").First(g => g.name == "humvee(Clone)");
+        while (soldiers().Count(g => Vector3.Distance(g.transform.position, humvee.transform.position) < 3) < 2) frames(1);
+        log.Clear();
         finish_waves();
+        Assert.Equal(2, count("audio: wave"));
+        Assert.Contains(log, l => l.text.EndsWith("soldier(Clone)"));
         clear_enemies();
         enemy_spawner spawner = find<enemy_spawner>();
         spawner.invoke_heli();
@@ -91,6 +96,9 @@ public class level_tests : scene_test
         Assert.True(hud.level_complete_panel.activeSelf);
         Assert.False(hud.level_failed_panel.activeSelf);
         Assert.NotEqual((int)InGameGUI.game_mode.start_game, hud.Mode);
+        Engine.Run(1);
+        Assert.NotNull(tagged("Player"));
+        Assert.Null(tagged("first_person"));
     }
 
     [Fact]
