@@ -26,7 +26,12 @@ public class player_switcher : MonoBehaviour {
 		first_person.SetActive(true);
 	}
 
+	/// <summary>
+	/// Shows the third-person player at the first person's place; once the level is complete its
+	/// rail is done, so it stays shown.
+	/// </summary>
 	public void switch_to_3rd_person() {
+		third_person.GetComponent<SmoothPlayerMovement_FN>().enabled = !level_completed;
 		third_person.transform.position = first_person.transform.position;
 		third_person.transform.rotation = first_person.transform.rotation;
 		first_person.SetActive(false);
