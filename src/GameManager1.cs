@@ -10,4 +10,12 @@ public class GameManager1 : MonoBehaviour {
 	public static bool isMusicMute = false;
 
 	public static bool isSoundMute = false;
+
+	/// <summary>
+	/// The mute flags start from the saved settings ("yes" means muted).
+	/// </summary>
+	void Awake() {
+		isMusicMute = PlayerPrefs.GetString("Music") == "yes";
+		isSoundMute = PlayerPrefs.GetString("Sound") == "yes";
+	}
 }

@@ -63,6 +63,18 @@ public class menu_tests : scene_test
     }
 
     [Fact]
+    public void a_saved_sound_mute_holds_at_the_start_until_the_sound_button_unmutes()
+    {
+        PlayerPrefs.SetString("Sound", "yes");
+        start();
+        s.press("setting_btn_pressed");
+        s.press("sound_clicked");
+        Assert.Equal(0, count("audio: click"));
+        s.press("back_of_setting_pressed");
+        Assert.Equal(1, count("audio: click"));
+    }
+
+    [Fact]
     public void exit_rate_shows_the_rate_prompt_until_rate_was_pressed_then_quits()
     {
         start();
