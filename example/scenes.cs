@@ -136,7 +136,6 @@ public static class scenes
         obj("first_person_cam", first, 0, 1.6f, 0, "first_person_cam");
 
         GameObject rail = obj("heli_spawn_pos", tag: "heli_spawn_pos");
-        rail.AddComponent<speed_giver>();
         obj("rail_1", rail, 0, 0, 6).AddComponent<speed_giver>();
         obj("rail_2", rail, 0, 0, 12).AddComponent<speed_giver>().is_action_point = true;
         rail.AddComponent<class_of_trans>().trasn = new[] { obj("heli_point_1", null, -20, 15, 60), obj("heli_point_2", null, 20, 15, 60) }.Select(p => p.transform).ToArray();

@@ -96,19 +96,19 @@ public class SmoothPlayerMovement_FN : MonoBehaviour {
     {
         i++;
 
-        // Past the last point the array is reversed and i resets to 0. For example, [A,B,C,D] at D
-        // becomes [D,C,B,A] and the target is D again.
+        // Past the last point the points after the tagged parent are reversed and i resets to 1.
+        // For example, [P,A,B,C,D] at D becomes [P,D,C,B,A] and the target is D again.
         if (i >= pos_to_move.Length)
         {
-            i = 0;
+            i = 1;
 
-            for(int j = 0; j < pos_to_move.Length / 2; j++)
+            for(int j = 1; j < (pos_to_move.Length + 1) / 2; j++)
             {
                 Transform temp = pos_to_move[j];
 
-                pos_to_move[j] = pos_to_move[pos_to_move.Length - j - 1];
+                pos_to_move[j] = pos_to_move[pos_to_move.Length - j];
 
-                pos_to_move[pos_to_move.Length - j - 1] = temp;
+                pos_to_move[pos_to_move.Length - j] = temp;
 
             }
 

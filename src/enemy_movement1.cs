@@ -500,6 +500,8 @@ public class enemy_movement1 : MonoBehaviour {
 				
 				fifteen_times_pillar++ ;
 				
+				pillar_check = false   ;
+
 				anim.SetBool("crouch",false)   ;
 				
 				
@@ -676,14 +678,14 @@ public class enemy_movement1 : MonoBehaviour {
 
 
 	/// <summary>
-	/// Only an agent with a path is stopped. On death the agent component is removed and this
-	/// script disabled, so it should not be used afterwards.
+	/// Only an agent with a path, or a dead soldier's, is stopped. On death the agent component is
+	/// removed and this script disabled, so it should not be used afterwards.
 	/// </summary>
 	public void stop_nav_mesh()
 	{
 
 
-		if(navmesh != null && navmesh.hasPath )
+		if(navmesh != null && (navmesh.hasPath || en_dam.is_dead) )
 		{
 
 

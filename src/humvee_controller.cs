@@ -181,9 +181,9 @@ public class humvee_controller : MonoBehaviour {
 		{
 
 
-			// Once stopped, the path object is turned off only while its progress stays at or
-			// above 90 percent.
-			if(path.GetComponent<CameraPathAnimator>().percentage >=0.9f )
+			// Once stopped, the path object is turned off when the vehicle has driven on to the
+			// path's end, or at once for a vehicle without a weapon, which only stops.
+			if(path.GetComponent<CameraPathAnimator>().percentage >=1f || weapon == null )
 			{
 
 				path.SetActive(false)   ;

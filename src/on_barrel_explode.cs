@@ -38,12 +38,10 @@ public class on_barrel_explode : MonoBehaviour {
 				Instantiate(go ,this.transform.position,this.transform.rotation);
 
 
-				// One strike coroutine starts per prefab in the list, so with two prefabs nearby
-				// soldiers are struck twice.
-				StartCoroutine(check_and_strike() )  ;
-
-
 			}
+
+			// One strike coroutine starts, however many prefabs are in the list.
+			StartCoroutine(check_and_strike() )  ;
 
 
 
@@ -63,8 +61,9 @@ public class on_barrel_explode : MonoBehaviour {
 				
 
 
-				StartCoroutine(check_and_strike() )  ;
 			}
+
+			StartCoroutine(check_and_strike() )  ;
 
 		}
 
@@ -90,10 +89,9 @@ public class on_barrel_explode : MonoBehaviour {
 				Instantiate(go ,this.transform.position,this.transform.rotation);
 				
 				
-				StartCoroutine(check_and_strike() )  ;
-				
-				
 			}
+
+			StartCoroutine(check_and_strike() )  ;
 			
 			
 			
@@ -111,8 +109,9 @@ public class on_barrel_explode : MonoBehaviour {
 				
 				
 				
-				StartCoroutine(check_and_strike() )  ;
 			}
+
+			StartCoroutine(check_and_strike() )  ;
 			
 		}
 		

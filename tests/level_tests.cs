@@ -146,6 +146,7 @@ public class level_tests : scene_test
         Engine.Run(1);
         GameObject humvee = all("Enemy").First(g => g.name == "humvee(Clone)");
         humvee_controller car = humvee.GetComponent<humvee_controller>();
+        Vector3 end = Object.FindObjectsOfType(typeof(CameraPathAnimator)).Cast<CameraPathAnimator>().Single(p => p.animationObject == humvee.transform).points.Last().position;
         humvee.SendMessage("damage_is", 100000);
         frames(1);
         Assert.True(humvee);
@@ -165,6 +166,7 @@ public class level_tests : scene_test
         Engine.Run(15);
         Assert.True(out_of_car[0].GetComponent<enemy_attacking_1>().enabled);
         Assert.False(out_of_car[0].GetComponent<humvee_enemy_move>().enabled);
+        Assert.Equal(end, humvee.transform.position);
 
         humvee.SendMessage("damage_is", 600);
         frames(1);
@@ -248,7 +250,7 @@ public class level_tests : scene_test
         tower.SendMessage("explode_barrel");
         frames(2);
         Assert.False(tower);
-        Assert.Equal(2, count("audio: building_blast"));
+        Assert.Equal(1, count("audio: building_blast"));
         GameObject barrel = find<on_barrel_explode>().gameObject;
         barrel.SendMessage("explode_barrel_rocket");
         frames(2);
@@ -342,14 +344,17 @@ public class level_tests : scene_test
         scenes.level(1);
         GameObject player = tagged("Player");
         foreach (Object p in Object.FindObjectsOfType(typeof(speed_giver))) ((speed_giver)p).is_action_point = false;
-        float furthest = 0;
+        float furthest = 0, back = 99;
         for (int i = 0; i < 30 * 10; i++)
         {
             frames(1);
             furthest = System.Math.Max(furthest, player.transform.position.z);
+            if (furthest > 11) back = System.Math.Min(back, player.transform.position.z);
         }
-        Assert.True(furthest > 11);
-        Assert.True(player.activeSelf && player.transform.position.z < furthest - 3);
+        Assert.True(player.activeSelf && furthest > 11);
+        // Back to the first point, not on to the rail's tagged parent.
+        Assert.InRange(back, 5, 7);
+        Assert.Empty(errors);
     }
 
     [Fact]

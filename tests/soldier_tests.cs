@@ -147,6 +147,11 @@ public class soldier_tests : scene_test
         Engine.Run(4);
         Assert.True(Vector3.Distance(pillar.pillar_next_pos[0].position, soldier.transform.position) < 2);
         Assert.True(anim(soldier).GetBool("start_fire_for_pillar"));
+        play(soldier, "fire", "firing_stand_tag");
+        frames(20);
+        Assert.True(anim(soldier).GetBool("start_fire_for_pillar"));
+        for (int i = 1; i < 15; i++) play(soldier, "fire", "firing_stand_tag");
+        Assert.True(anim(soldier).GetBool("after_fire_simple_run"));
     }
 
     [Fact]
