@@ -124,7 +124,7 @@ start_rand = 0;
 			}
 			// One soldier per frame, walking the start points in order and wrapping to 0.
 			if(number_to_generate > 0) {
-				GameObject enemy_object = (GameObject) Instantiate(enemy_soldier_prefab,start_positions_script.array_enemy_pos[start_rand].position,Quaternion.identity);
+				GameObject enemy_object = Instantiate(enemy_soldier_prefab,start_positions_script.array_enemy_pos[start_rand].position,Quaternion.identity);
 				enemy_object.SendMessage("start_shooting",SendMessageOptions.DontRequireReceiver);
 				// The spawn id is the start point index, which enemy_movement2 uses to pick its
 				// waypoint set.
@@ -173,7 +173,7 @@ start_rand = 0;
 			for(int i = 0;i < number_of_humvee ;i++) {
 				// Each humvee takes the next start point and its matching path; trans_path must be
 				// as long as trasn.
-				GameObject humvee_object = (GameObject) Instantiate(humvee_prefab,start_pos_script.trasn[humvee_rand_pos].position,Quaternion.identity);
+				GameObject humvee_object = Instantiate(humvee_prefab,start_pos_script.trasn[humvee_rand_pos].position,Quaternion.identity);
 				GameObject humvee_path = start_pos_script.trans_path[humvee_rand_pos];
 				humvee_path.GetComponent<CameraPathAnimator>().animationObject = humvee_object.transform;
 				humvee_path.SetActive(true);
@@ -190,7 +190,7 @@ start_rand = 0;
 
 	public void make_heli() {
 		if (heli_prefab != null) {
-			GameObject heli_object = (GameObject) Instantiate(heli_prefab,heli_start_pos.trasn[ran_heli_start_pos].position,Quaternion.identity);
+			GameObject heli_object = Instantiate(heli_prefab,heli_start_pos.trasn[ran_heli_start_pos].position,Quaternion.identity);
 			heli_object.SendMessage("my_spawn_id",ran_heli_start_pos);
 			ran_heli_start_pos++;
 			if(ran_heli_start_pos >= max_heli_start_pos) {
@@ -226,7 +226,7 @@ start_rand = 0;
 		int length = wait_points.Length;
 		while (humvee_soldiers > 0) {
 		
-			GameObject enemy_object = (GameObject)Instantiate (enemy_soldier_prefab, wait_points [change].position, Quaternion.identity);
+			GameObject enemy_object = Instantiate(enemy_soldier_prefab, wait_points [change].position, Quaternion.identity);
 		
 			enemy_object.SendMessage ("start_shooting", SendMessageOptions.DontRequireReceiver);
 			enemy_object.SendMessage ("my_spawn_id", start_rand);

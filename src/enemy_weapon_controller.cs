@@ -83,7 +83,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 			{
 				next_fire_time = Time.time;
 				int rand_bullet = Random.Range(0,bullet_pos.Length);
-				GameObject bullet_object = (GameObject) Instantiate(bullet_prefab,bullet_pos[rand_bullet].position,Quaternion.identity);
+				GameObject bullet_object = Instantiate(bullet_prefab,bullet_pos[rand_bullet].position,Quaternion.identity);
 				StartCoroutine(flash_the_muzzel());
 				enemy_bullet_mover mover_script = bullet_object.GetComponent<enemy_bullet_mover>();
 				GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("play_fire_sound");
@@ -97,7 +97,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 				{
 					next_fire_time = Time.time;
 					int rand_bullet = Random.Range(0,bullet_pos.Length);
-					GameObject bullet_object = (GameObject) Instantiate(bullet_prefab,bullet_pos[rand_bullet].position,Quaternion.identity);
+					GameObject bullet_object = Instantiate(bullet_prefab,bullet_pos[rand_bullet].position,Quaternion.identity);
 					StartCoroutine(flash_the_muzzel());
 					GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("play_fire_sound");
 					enemy_bullet_mover mover_script = bullet_object.GetComponent<enemy_bullet_mover>();
@@ -118,7 +118,7 @@ public class enemy_weapon_controller : MonoBehaviour {
 				{
 					next_fire_time = Time.time;
 					int rand_bullet = Random.Range(0,bullet_pos.Length);
-					GameObject bullet_object = (GameObject) Instantiate(rocket_prefab,bullet_pos[rand_bullet].position,Quaternion.identity);
+					GameObject bullet_object = Instantiate(rocket_prefab,bullet_pos[rand_bullet].position,Quaternion.identity);
 					enemy_bullet_mover mover_script = bullet_object.GetComponent<enemy_bullet_mover>();
 					mover_script.target = new Vector3(player_pos.x + Random.Range(0,4),player_pos.y + Random.Range(0,4),player_pos.z);
 					bullet_object.transform.LookAt(mover_script.target);

@@ -152,7 +152,7 @@ public class golden_effect_controller : MonoBehaviour {
 		cam_object.transform.parent = null;
 		Animation cam_anim = cam_object.GetComponent<Animation> ();
 		cam_anim.Stop ();
-		cam_object.SendMessage("start_backing", (GameObject) this.gameObject);
+		cam_object.SendMessage("start_backing", this.gameObject);
 		
 	}
 	

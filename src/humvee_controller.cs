@@ -241,7 +241,7 @@ public class humvee_controller : MonoBehaviour {
 			if(destroyed_car != null  )
 			{
 
-				GameObject clone= Instantiate(destroyed_car,transform.position,Quaternion.identity) as GameObject;
+				GameObject clone= Instantiate(destroyed_car,transform.position,Quaternion.identity);
 
 				clone.transform.localEulerAngles = this.transform.localEulerAngles  ;
 
@@ -302,7 +302,7 @@ public class humvee_controller : MonoBehaviour {
 			if(destroyed_car != null  )
 			{
 
-				GameObject clone= Instantiate(destroyed_car,transform.position,Quaternion.identity) as GameObject;
+				GameObject clone= Instantiate(destroyed_car,transform.position,Quaternion.identity);
 
 				clone.transform.localEulerAngles = this.transform.localEulerAngles  ;
 

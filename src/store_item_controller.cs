@@ -91,7 +91,7 @@ public class store_item_controller : MonoBehaviour {
             }
 
             // The jet spawns 10 units along -x and 2 below the target and faces it.
-            GameObject i_jet = (GameObject)Instantiate(jet, new Vector3(player_pos.x - 10, player_pos.y - 2, player_pos.z), Quaternion.identity);
+            GameObject i_jet = Instantiate(jet, new Vector3(player_pos.x - 10, player_pos.y - 2, player_pos.z), Quaternion.identity);
             i_jet.transform.LookAt(player_pos);
             // The count drops only after a jet was spawned.
             consume_air_strike();
