@@ -28,7 +28,7 @@ public class Wave_manager : MonoBehaviour {
         {
             if(t != null && tower_pos_spawn_number >= 0 && tower_pos_spawn_number < tower_pos.Length)
             {
-                GameObject tower = (GameObject)Instantiate(t, tower_pos[tower_pos_spawn_number].position, tower_pos[tower_pos_spawn_number].rotation);
+                Instantiate(t, tower_pos[tower_pos_spawn_number].position, tower_pos[tower_pos_spawn_number].rotation);
 
                 tower_pos_spawn_number++;
 
@@ -53,10 +53,8 @@ public class Wave_manager : MonoBehaviour {
 
     public void enable_next_wave()
     {
-        int actual_minigame_length = wave.Length;
-
         // Does nothing when there are no waves or every wave is already counted.
-        if (wave.Length == 0 || actual_minigame_length <= wave_count)
+        if (wave.Length == 0 || wave.Length <= wave_count)
             return;
 
         // A null entry never advances wave_count, so later calls stop at it.

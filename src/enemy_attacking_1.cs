@@ -79,7 +79,6 @@ public class enemy_attacking_1 : MonoBehaviour {
 			if(counter>=5){
 				counter=0;
 				float distance = Vector3.Distance(transform.position, target_transform.position);
-				var distance_1 = agent.remainingDistance;
 				if(distance <=0.2f)
 				{
 					agent.ResetPath();
