@@ -4,7 +4,7 @@ using Xunit;
 
 public class start_tests : scene_test
 {
-    /// <summary>The messages that GAPS.md section D leaves without a receiver.</summary>
+    /// <summary>The messages that no script here receives: optional, or for parts the game does not hold.</summary>
     static readonly string[] no_receiver = { "start_shooting", "start_killing_player", "change_music", "play_under_heavy_fire" };
 
     void assert_clean_log() => Assert.All(errors, e => Assert.Contains(no_receiver, m => e == "SendMessage " + m + " has no receiver!"));
