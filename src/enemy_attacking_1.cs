@@ -35,7 +35,7 @@ public class enemy_attacking_1 : MonoBehaviour {
 	[HideInInspector]
 	public bool player_is_near=true;
 	private int pos_int_count;
-	private int temp=0;
+	private int frames_in_state=0;
 	private bool wait=false;
 	private RaycastHit hit;
 	private bool no_player=false;
@@ -94,16 +94,16 @@ public class enemy_attacking_1 : MonoBehaviour {
 						anim_controller.SetBool ("Idle",true);
 					}else{
 						anim_controller.SetBool ("Idle",false);
-						// temp counts frames spent in the state. With the limit at 1 it goes 0, 1,
-						// 2, and the third frame clears wait_for_anim_start so check_end_state
-						// takes over.
-						if(temp <= max_shooting_allowed)
+						// frames_in_state counts frames spent in the state. With the limit at 1 it
+						// goes 0, 1, 2, and the third frame clears wait_for_anim_start so
+						// check_end_state takes over.
+						if(frames_in_state <= max_shooting_allowed)
 						{
-							temp++;
+							frames_in_state++;
 						}else{
 							temp_pos = new Vector3(cam_transform.position.x+Random.Range(-max_shooting_allowed,max_shooting_allowed),cam_transform.position.y+Random.Range(-max_shooting_allowed,max_shooting_allowed),cam_transform.position.z);
 							wait_for_anim_start = false;
-							temp = 0;
+							frames_in_state = 0;
 							if(no_player){
 								gameObject.SendMessage("player_find");
 							}

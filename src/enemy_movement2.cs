@@ -21,7 +21,7 @@ public class enemy_movement2 : MonoBehaviour {
 	bool is_normal_moving = false;
 	int switcher = -1;
 	array_class_of_trans wandering_class_trans;
-	bool waiting_end_state = false,wait_for_anim_start,is_chukanna,is_hitted;
+	bool waiting_end_state = false,wait_for_anim_start,has_reacted,is_hitted;
 	int counter;
 	bool golden_bullet_start;
 	int my_spawn_id_is = -1;
@@ -84,9 +84,9 @@ public class enemy_movement2 : MonoBehaviour {
 				request_for_next_pos();
 			} else if(current_state_name == states[1]) {
 				anim_controller.SetBool("being_hit",false);
-				// is_chukanna makes the reaction play at most once per soldier.
-				if(!is_chukanna) {
-					is_chukanna = true;
+				// has_reacted makes the reaction play at most once per soldier.
+				if(!has_reacted) {
+					has_reacted = true;
 					anim_controller.SetBool("being_react",true);
 					// Range(0,3) yields 0, 1 or 2, so the second reaction plays about one time in
 					// three.
@@ -185,8 +185,8 @@ public class enemy_movement2 : MonoBehaviour {
 		}
 		if (is_normal_moving) {
 			is_normal_moving = false;
-			if(!is_chukanna) {
-				is_chukanna = true;
+			if(!has_reacted) {
+				has_reacted = true;
 				anim_controller.SetBool("being_react",true);
 				if(Random.Range(0,3) == 1) {
 					anim_controller.SetFloat("rand_reaction",1f);
